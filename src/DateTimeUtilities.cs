@@ -47,6 +47,7 @@ namespace DALTATO.DateUtilities
             // Callers pass "d" and then read fixed positions, e.g. "05/09/1445" gives day 0-2,
             // month 3-5 and year 6-10.
             formatInfo.ShortDatePattern = "dd/MM/yyyy";
+            formatInfo.DateSeparator = "/";
             var newDate = dateTime.Date;
             // The day offset is applied after the time is dropped, so the result is always
             // midnight plus whole days.
