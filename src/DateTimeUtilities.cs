@@ -117,10 +117,9 @@ namespace DALTATO.DateUtilities
                 var month = Convert.ToInt32(hijriDate.Substring(firstIndex + 1, secondIndex - firstIndex - 1));
                 var day = Convert.ToInt32(hijriDate.Substring(secondIndex + 1));
 
-                var arabicCulture = new CultureInfo("ar-sa");
-                // ar-sa's default calendar is read as the Hijri calendar, so the parsed numbers
-                // are taken as a Hijri year, month and day.
-                var mDateTime = new DateTime(year, month, day, arabicCulture.Calendar);
+                // The parsed numbers are read in the same Hijri calendar that ConvertDateCalendar
+                // formats with, not ar-sa's default Um Al-Qura calendar.
+                var mDateTime = new DateTime(year, month, day, new HijriCalendar());
 
                 return ConvertDateCalendar(mDateTime, "G", "en-us", "yyyy-MM-dd", 0);
             }
@@ -158,7 +157,8 @@ namespace DALTATO.DateUtilities
                 return 0;
             var date1 = Convert.ToInt32(firstHijriDate);
             var date2 = Convert.ToInt32(secondHijriDate);
-            var arabicCulture = new CultureInfo("ar-sa");
+            // Read in the same Hijri calendar that ConvertDateCalendar formats with.
+            var hijriCalendar = new HijriCalendar();
 
             DateTime mDateTime1;
             try
@@ -166,7 +166,7 @@ namespace DALTATO.DateUtilities
                 // The integer is split as yyyyMMdd, e.g. 14450930 gives year 1445, month 9 and day
                 // 30.
                 mDateTime1 = new DateTime(date1 / 10000, (date1 % 10000) / 100, (date1 % 10000) % 100,
-                    arabicCulture.Calendar);
+                    hijriCalendar);
             }
             catch (ArgumentOutOfRangeException)
             {
@@ -175,20 +175,20 @@ namespace DALTATO.DateUtilities
                 // still throws.
                 date1--;
                 mDateTime1 = new DateTime(date1 / 10000, (date1 % 10000) / 100, (date1 % 10000) % 100,
-                    arabicCulture.Calendar);
+                    hijriCalendar);
             }
 
             DateTime mDateTime2;
             try
             {
                 mDateTime2 = new DateTime(date2 / 10000, (date2 % 10000) / 100, (date2 % 10000) % 100,
-                    arabicCulture.Calendar);
+                    hijriCalendar);
             }
             catch (ArgumentOutOfRangeException)
             {
                 date2--;
                 mDateTime2 = new DateTime(date2 / 10000, (date2 % 10000) / 100, (date2 % 10000) % 100,
-                    arabicCulture.Calendar);
+                    hijriCalendar);
             }
             try
             {

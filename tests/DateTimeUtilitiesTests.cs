@@ -37,7 +37,7 @@ namespace DALTATO.DateUtilities.Tests
         [Fact]
         public void ConvertDateToGregorianJs_ReadsHijriBack()
         {
-            Assert.Equal("2024-03-15", DateTimeUtilities.ConvertDateToGregorianJs("1445/09/05"));
+            Assert.Equal("2024-03-15", DateTimeUtilities.ConvertDateToGregorianJs(DateTimeUtilities.ConvertDateToHijri(March15)));
         }
 
         [Fact]
@@ -51,6 +51,8 @@ namespace DALTATO.DateUtilities.Tests
         public void SubtractHijriDates_CountsDays()
         {
             Assert.Equal(10, DateTimeUtilities.SubtractHijriDates("14450915", "14450905"));
+            // Muharram has 30 days in the Hijri calendar that the dates are formatted in.
+            Assert.Equal(30, DateTimeUtilities.SubtractHijriDates("14450201", "14450101"));
         }
 
         [Fact]
