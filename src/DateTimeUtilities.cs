@@ -48,10 +48,9 @@ namespace DALTATO.DateUtilities
             // month 3-5 and year 6-10.
             formatInfo.ShortDatePattern = "dd/MM/yyyy";
             formatInfo.DateSeparator = "/";
-            var newDate = dateTime.Date;
             // The day offset is applied after the time is dropped, so the result is always
             // midnight plus whole days.
-            newDate = newDate.AddDays(hijriDateDifference);
+            var newDate = dateTime.Date.AddDays(hijriDateDifference);
             return newDate.ToString(format, formatInfo);
         }
 
@@ -66,10 +65,8 @@ namespace DALTATO.DateUtilities
             // convert date to Hijri and get Hijri numbers.
             var hijriData = ConvertDateCalendar(dateTime, "H", "ar-sa", "d", hijriDateDifference);
             // format Hijri date.
-            var result = hijriData.Substring(6, 4) + "/" +
+            return hijriData.Substring(6, 4) + "/" +
                 hijriData.Substring(3, 2) + "/" + hijriData.Substring(0, 2);
-
-            return result;
         }
 
         /// <summary>
