@@ -1,5 +1,4 @@
 using System;
-using DALTATO.DateUtilities;
 using Xunit;
 
 namespace DALTATO.DateUtilities.Tests
@@ -7,8 +6,6 @@ namespace DALTATO.DateUtilities.Tests
     public class DateTimeUtilitiesTests
     {
         private static readonly DateTime March15 = new DateTime(2024, 3, 15);
-
-        // Jobs, one test each.
 
         [Fact]
         public void ConvertDateCalendar_FormatsHijriWithPlainSlashes()
@@ -70,8 +67,6 @@ namespace DALTATO.DateUtilities.Tests
             DateTimeUtilities.GetYearMonthFromDate(false, March15, null, out year, out month);
             Assert.Equal((2024, 3), (year, month));
         }
-
-        // Branches and error paths.
 
         [Fact]
         public void ConvertDateCalendar_Branches()
